@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class FireTesting : MonoBehaviour
 {
 	public Camera NormalCamera;
+	public GameObject bullet;
 
 	private void Start()
 	{

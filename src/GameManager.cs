@@ -7,6 +7,8 @@ public partial class GameManager : MonoBehaviour {
 	private Transform playerCar;
 	private Transform playerCharacter;
 	public Text TargetsRemainig;
+	private GameObject hudMenu;
+	private GameObject map;
 
 	/// <summary>
 	/// Constants holds static state that survives scene reloads, so these flags are reset here

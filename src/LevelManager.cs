@@ -3,6 +3,9 @@ using UnityEngine.UI;
 
 public partial class LevelManager : MonoBehaviour {
 
+	// One level button each, in level order.
+	public GameObject[] lockArray;
+
 	// Use this for initialization
 	void Start () {
 		// UnlockedLevels is a 0-based index; clamping it to totalLevels-1 keeps the loop index

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public partial class Timer : MonoBehaviour {
 
 	public Image timerBar;
+	public GameObject timerLabel;
 	private float minutes;
 	private float seconds;
 	private float fraction;
