@@ -27,6 +27,7 @@ public partial class GameManager : MonoBehaviour {
 		map = GameObject.FindGameObjectWithTag ("Map");
 		playerCharacter = GameObject.FindGameObjectWithTag ("Player").transform;
 		InitializeLevel ();
+		SetTractorPosition ();
 		CheckForRateUs ();
 		LoadAds ();
 		InstanstiateDescriptionPopup ();
@@ -147,12 +148,18 @@ public partial class GameManager : MonoBehaviour {
 		hudMenu.SetActive (true);
 	}
 
+	void ActivateGamePlayMode()
+	{
+		Constants.isCharacterMode = false;
+	}
+
 	void LoadAds()
 	{
 	}
 
 	void InstanstiateDescriptionPopup()
 	{
+		InitializeDescription ();
 		if (PlayerPrefs.GetInt ("IntroStatus", 0) == 0) {
 			Instantiate (Resources.Load ("Tutorial01"));
 			// Freezes scaled time while the tutorial is up; only happens while IntroStatus is
