@@ -21,8 +21,6 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-
-		public float x, y, z, w;
 	}
 
 	public struct Rect {
