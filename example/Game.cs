@@ -151,6 +151,15 @@ public static class Game {
 		Step ();
 	}
 
+	// The physics messages of the car driving into a trigger, or into a kill object.
+	public static void Reach (string trigger) {
+		player.SendMessage ("OnTriggerEnter", GameObject.Find (trigger).GetComponent<Collider> ());
+	}
+
+	public static void Crash () {
+		player.SendMessage ("OnCollisionEnter", new Collision (GameObject.Find ("KillObject")));
+	}
+
 	// The live copies of prefabs: menus, popups, the level.
 	public static string Live () {
 		return string.Join (", ", UnityEngine.Object.FindObjectsOfType<GameObject> ().Where (g => g.name.EndsWith ("(Clone)") && g.transform.parent == null).Select (g => g.name));

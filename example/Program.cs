@@ -54,7 +54,7 @@ static class Program {
 		Show ("Target pushed", "target mass " + target.GetComponent<Rigidbody> ().mass + ", drag " + target.GetComponent<Rigidbody> ().drag);
 		Game.player.SendMessage ("OnTriggerExit", target.transform.GetChild (0).GetComponent<Collider> ());
 		Show ("Target left", "target mass " + target.GetComponent<Rigidbody> ().mass + ", drag " + target.GetComponent<Rigidbody> ().drag);
-		Game.player.SendMessage ("OnTriggerEnter", GameObject.Find ("ParkingLot").GetComponent<Collider> ());
+		Game.Reach ("ParkingLot");
 		Game.Step ();
 		Show ("Parking lot reached", "mission complete " + Constants.isMissionComplete + ", stars " + Constants.starsPerLevel [0] + ", " + Prefs ("UnlockedLevels", "starsPerLevel0"));
 		Game.Click ("NextButton");
@@ -64,7 +64,7 @@ static class Program {
 		Game.Click ("DisLikeButton");
 		Show ("Rate-us prompt answered", Prefs ("RateUsStatus"));
 		Game.Click ("NextButton");
-		Game.player.SendMessage ("OnCollisionEnter", new Collision (GameObject.Find ("KillObject")));
+		Game.Crash ();
 		Show ("Crash", "game over " + Constants.isGameOver + ", reason " + Constants.gameOverReason + ", crash sound " + Game.player.GetComponent<AudioSource> ().isPlaying);
 		Game.Step (1);
 		Game.Step ();

@@ -32,14 +32,6 @@ public class GameTests {
 		return GameObject.Find (name) != null;
 	}
 
-	static void Reach (string name) {
-		Game.player.SendMessage ("OnTriggerEnter", GameObject.Find (name).GetComponent<Collider> ());
-	}
-
-	static void Crash () {
-		Game.player.SendMessage ("OnCollisionEnter", new Collision (GameObject.Find ("KillObject")));
-	}
-
 	[Fact]
 	public void PlayReplacesTheMainAndQuitMenusWithLevelSelection () {
 		Game.Open (0);
@@ -273,8 +265,8 @@ public class GameTests {
 		Game.player.SendMessage ("OnTriggerExit", trigger);
 		Assert.Equal (9000, target.GetComponent<Rigidbody> ().mass);
 		Assert.Equal (0, target.GetComponent<Rigidbody> ().drag);
-		Reach ("ParkingLot");
-		Reach ("ParkingLot");
+		Game.Reach ("ParkingLot");
+		Game.Reach ("ParkingLot");
 		Assert.True (Constants.isMissionComplete);
 		Assert.True (Game.player.GetComponent<Rigidbody> ().isKinematic);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("LevelCompleteMenu"));
@@ -286,7 +278,7 @@ public class GameTests {
 	public void CrashEndsTheGameOneSecondLater () {
 		Play (1);
 		Game.Click ("NextButton");
-		Crash ();
+		Game.Crash ();
 		Assert.True (Constants.isGameOver);
 		Assert.Equal (1, Constants.gameOverReason);
 		Assert.True (Game.player.GetComponent<AudioSource> ().isPlaying);
@@ -317,7 +309,7 @@ public class GameTests {
 	public void LevelClearRatesTheShareOfTimeLeftAndSavesIt (float played, int stars) {
 		Play (1);
 		Game.Step (played);
-		Reach ("ParkingLot");
+		Game.Reach ("ParkingLot");
 		Game.Step ();
 		Assert.Equal (stars, Constants.starsPerLevel [0]);
 		Assert.Equal (stars, MyPlayerPrefs.GetIntArray ("starsPerLevel", Constants.totalLevels) [0]);
@@ -347,7 +339,7 @@ public class GameTests {
 		PlayerPrefs.SetInt ("UnlockedLevels", 5);
 		Play (20);
 		Game.Click ("NextButton");
-		Reach ("ParkingLot");
+		Game.Reach ("ParkingLot");
 		Game.Step ();
 		Assert.Equal (6, PlayerPrefs.GetInt ("UnlockedLevels"));
 		Assert.Equal (0, AudioListener.volume);
@@ -362,7 +354,7 @@ public class GameTests {
 	public void FailedLevelRecordsNoStarsFreezesAndRestarts () {
 		Constants.starsPerLevel [1] = 3;
 		Play (2);
-		Crash ();
+		Game.Crash ();
 		Game.Step (1);
 		Game.Step ();
 		Assert.Equal (0, Constants.starsPerLevel [1]);
