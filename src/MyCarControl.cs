@@ -48,7 +48,7 @@ public class MyCarControl : MonoBehaviour {
 	private void OnTriggerEnter(Collider collide)
 	{
 
-		if (collide.gameObject.tag == "ParkingLot" && !Constants.isMissionComplete)
+		if (collide.gameObject.tag == "ParkingLot" && !Constants.isMissionComplete && !Constants.isGameOver)
 		{
 			MissionComplete();
 		}

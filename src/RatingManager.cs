@@ -8,6 +8,7 @@ public class RatingManager : MonoBehaviour {
 
 		// CurrentLevel is 1-based, so level 1 uses index 0.
 		int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 0) - 1;
+		int earnedStars = Constants.starsPerLevel[currentLevel];
 
 		if(this.gameObject.name.Contains("LevelClearMenu"))
 		{
@@ -33,8 +34,13 @@ public class RatingManager : MonoBehaviour {
 			Debug.LogError("start" + finishTimePercentage);
 		}else 
 		{
-			// Any other menu records 0 stars, replacing an earlier score for this level.
+			// Any other menu records 0 stars.
 			Constants.starsPerLevel[currentLevel] = 0;
+		}
+		// A replay never lowers the best score earned for this level.
+		if(earnedStars > Constants.starsPerLevel[currentLevel])
+		{
+			Constants.starsPerLevel[currentLevel] = earnedStars;
 		}
 		MyPlayerPrefs.SaveIntArray("starsPerLevel", Constants.starsPerLevel);
 	}

@@ -8,6 +8,7 @@ public class GameTests {
 
 	public GameTests () {
 		PlayerPrefs.DeleteAll ();
+		Constants.starsPerLevel = new int[Constants.totalLevels];
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		AudioListener.volume = 1;
@@ -316,6 +317,21 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ReplayingAClearedLevelKeepsItsBestStars () {
+		Play (1);
+		Game.Step (20);
+		Game.Reach ("ParkingLot");
+		Game.Step ();
+		Game.Click ("RestartButton");
+		Game.Step ();
+		Game.Step (48);
+		Game.Reach ("ParkingLot");
+		Game.Step ();
+		Assert.Equal (3, Constants.starsPerLevel [0]);
+		Assert.Equal (3, MyPlayerPrefs.GetIntArray ("starsPerLevel", Constants.totalLevels) [0]);
+	}
+
+	[Fact]
 	public void PauseMenuResumesAndGoesToTheMainMenu () {
 		Play (1);
 		Game.Click ("NextButton");
@@ -351,14 +367,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void FailedLevelRecordsNoStarsFreezesAndRestarts () {
+	public void FailedLevelKeepsEarnedStarsFreezesAndRestarts () {
 		Constants.starsPerLevel [1] = 3;
 		Play (2);
 		Game.Crash ();
 		Game.Step (1);
 		Game.Step ();
-		Assert.Equal (0, Constants.starsPerLevel [1]);
-		Assert.Equal (0, MyPlayerPrefs.GetIntArray ("starsPerLevel", Constants.totalLevels) [1]);
+		Assert.Equal (3, Constants.starsPerLevel [1]);
+		Assert.Equal (3, MyPlayerPrefs.GetIntArray ("starsPerLevel", Constants.totalLevels) [1]);
 		Assert.Equal (0, Time.timeScale);
 		PlayerPrefs.SetInt ("MusicStatus", 1);
 		Game.Click ("RestartButton");
