@@ -113,7 +113,6 @@ public class GameTests {
 	[Fact]
 	public void UnlockedLevelsOpenWithOneIconAStar () {
 		PlayerPrefs.SetInt ("UnlockedLevels", 1);
-		Constants.starsPerLevel = new int[Constants.totalLevels];
 		Constants.starsPerLevel [0] = 2;
 		OpenLevelSelection ();
 		Assert.Equal (new[] { true, false, true, true, true, true, true, false }, Parts ("1"));
