@@ -14,7 +14,7 @@ public class RatingManager : MonoBehaviour {
 		{
 			// GameStartTime holds seconds left. Example: 36 of 60 gives 60, which earns 2 stars
 			// because the test is strictly above 60.
-			finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel", 0) - 1]) * 100;
+			finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[currentLevel]) * 100;
 			
 			
 			if(finishTimePercentage > 60)

@@ -32,8 +32,7 @@ public partial class Timer : MonoBehaviour {
 			if(Constants.GameStartTime < 1.0)
 			{
 				GameObject.FindGameObjectWithTag("Player").gameObject.SendMessage("GameOver");
-				string curTime  = string.Format("{0:00}:{1:00}:{2:00}", 0, 0, 0);
-				timerLabel.GetComponent<Text>().text = curTime;		
+				timerText.text = string.Format("{0:00}:{1:00}:{2:00}", 0, 0, 0);
 				timerBar.fillAmount = 0;
 				isTimeUp = true;
 				// 0 marks a timeout; a crash sets 1.
