@@ -14,7 +14,7 @@ public static class Constants {
 	public static int gameOverReason;
 	public static float missionScreenTime;
 	// Seconds left in the level, counted down by Timer.
-	public static float GameStartTime;
+	public static float remainingTime;
 
 	public static int totalLevels = 20;
 	// Seconds per level.

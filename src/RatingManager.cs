@@ -12,9 +12,9 @@ public class RatingManager : MonoBehaviour {
 
 		if(this.gameObject.name.Contains("LevelClearMenu"))
 		{
-			// GameStartTime holds seconds left. Example: 36 of 60 gives 60, which earns 2 stars
+			// Share of the time left. Example: 36 of 60 seconds gives 60, which earns 2 stars
 			// because the test is strictly above 60.
-			finishTimePercentage = (Constants.GameStartTime / Constants.timePerLevel[currentLevel]) * 100;
+			finishTimePercentage = (Constants.remainingTime / Constants.timePerLevel[currentLevel]) * 100;
 			
 			
 			if(finishTimePercentage > 60)

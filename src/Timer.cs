@@ -29,7 +29,7 @@ public partial class Timer : MonoBehaviour {
 		{
 			CountDown();
 			// Ends at under one second left. isTimeUp stops this branch repeating.
-			if(Constants.GameStartTime < 1.0)
+			if(Constants.remainingTime < 1.0)
 			{
 				GameObject.FindGameObjectWithTag("Player").gameObject.SendMessage("GameOver");
 				timerText.text = string.Format("{0:00}:{1:00}:{2:00}", 0, 0, 0);
@@ -44,14 +44,14 @@ public partial class Timer : MonoBehaviour {
 	void CountDown()
 	{
 		// Seconds left. Example: 60-second level, 45 elapsed, gives 15.
-		Constants.GameStartTime = Mathf.Abs (Time.timeSinceLevelLoad - currentLevelTime);
+		Constants.remainingTime = Mathf.Abs (Time.timeSinceLevelLoad - currentLevelTime);
 		
-		minutes = Mathf.FloorToInt(Constants.GameStartTime / 60F) ;
-		seconds = Mathf.FloorToInt(Constants.GameStartTime % 60F) ;
+		minutes = Mathf.FloorToInt(Constants.remainingTime / 60F) ;
+		seconds = Mathf.FloorToInt(Constants.remainingTime % 60F) ;
 		// Hundredths of a second, 0 to 99.
-		fraction = Mathf.FloorToInt((Constants.GameStartTime * 100) % 100);
+		fraction = Mathf.FloorToInt((Constants.remainingTime * 100) % 100);
 		timerText.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);
 
-		timerBar.fillAmount = Constants.GameStartTime / currentLevelTime;
+		timerBar.fillAmount = Constants.remainingTime / currentLevelTime;
 	}
 }
