@@ -30,7 +30,7 @@ public partial class GameManager : MonoBehaviour {
 		SetTractorPosition ();
 		CheckForRateUs ();
 		LoadAds ();
-		InstanstiateDescriptionPopup ();
+		InstantiateDescriptionPopup ();
 	}
 
 	// Use this for initialization
@@ -157,7 +157,7 @@ public partial class GameManager : MonoBehaviour {
 	{
 	}
 
-	void InstanstiateDescriptionPopup()
+	void InstantiateDescriptionPopup()
 	{
 		InitializeDescription ();
 		if (PlayerPrefs.GetInt ("IntroStatus", 0) == 0) {
