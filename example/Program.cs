@@ -1,4 +1,4 @@
-// The start: one short game from the main menu, played as a player would, with what the scripts
+// The example: one short game from the main menu, played as a player would, with what the scripts
 // did printed after each step.
 using System;
 using UnityEngine;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of the game (../shared/JOBS.md), played through the example's scenes and prefabs.
+// The game's features, played through the example's scenes and prefabs.
 public class GameTests {
 
 	public GameTests () {
